@@ -1,0 +1,33 @@
+using System;
+
+/// <summary>
+/// T needs a parameterless constructor. The nested class builds the single instance on first
+/// access, and it is never replaced afterwards.
+/// </summary>
+public class Singleton<T> where T : new () {
+
+    protected Singleton() {
+        if (Singleton<T>.Instance != null) {
+            throw new Exception("You have tried to create a new singleton class where you should have instanced it. Replace your \"new class()\" with \"class.Instance\"");
+        }
+    }
+
+    public static T Instance {
+        get {
+            return SingletonCreator.instance;
+        }
+    }
+
+    #region Internal
+
+    class SingletonCreator
+    {
+        static SingletonCreator() {
+        }
+
+        internal static readonly T instance = new T();
+    }
+
+    #endregion
+
+}

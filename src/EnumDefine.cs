@@ -203,6 +203,9 @@ public enum PlayerState
     NoAR,//没有AR
     Login,//登录对话框
     QARCode,//是否弹出二维码
+    StandNow,//站立
+    JumpNow,//正在跳
+    None,//跳起之后
 }
 
 public enum sandMachinekState//沙漏的状态
@@ -277,7 +280,20 @@ public enum PurchaseItemType
     PIT_OPEN_JUMP_HEIGHT,//跳跃可以变高权限 会先合并彩带
     PIT_OPEN_COOLING_TIME,//缩短冷却时间权限
     PIT_OPEC_OPEN_CHEATS,//打开作弊器权限
-    PIT_MAX
+    PIT_MAX,
+    Role,//角色
+    Apple = PIT_APPLE,//苹果
+}
+//进入游戏的方式
+public enum StartState
+{
+    firstGame,//首次进入
+    restartGame,//重新开始
+}
+//SDK类型
+public enum SdkType
+{
+    ANDROID,
 }
 //羽翼种类
 public enum WingType

@@ -157,7 +157,7 @@ public class RoleManager : Singleton<RoleManager>
     }
     public GameObject getRoleObj(int id)
     {
-        GameObject go = Instantiate(Resources.Load(rolePrefabsPath + id)) as GameObject;
+        GameObject go = GameObject.Instantiate(Resources.Load(rolePrefabsPath + id)) as GameObject;
         return go;
 
     }

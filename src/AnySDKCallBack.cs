@@ -61,6 +61,7 @@ public class AnySDKCallBack : MonoBehaviour
 
         AnySDKIAP.getInstance().setListener(this, "IAPExternalCall");
         AnySDKAds.getInstance().setListener(this, "AdsExternalCall");
+        AnySDKUser.getInstance().setListener(this, "UserExternalCall");
         AnySDK.getInstance().init(appKey, appSecret, privateKey, oauthLoginServer);
         strChannel = AnySDK.getInstance().getCustomParam();
         TalkingDataGA.OnStart("YOUR_TALKINGDATA_APP_ID",strChannel);
@@ -167,7 +168,7 @@ public class AnySDKCallBack : MonoBehaviour
         int code = Convert.ToInt32(data["code"]);
         string info = data["msg"];
         //   get the order id of this pay.
-        string strOrderId = AnySDKIAP.getInstance().getOrderId(string.Empty);
+        string strOrderId = strOrderID = AnySDKIAP.getInstance().getOrderId(string.Empty);
         OnAnalyticsChargeRequest(strOrderId);
         bool bSucc = false;
         switch (code)

@@ -39,7 +39,7 @@ public class AudioManager : MonoBehaviour {
             DicAudioClip.Add(item.name, item);
         }
 
-        AudioBg.Stop();
+        PlayBgMusic();
 
     }
 
@@ -50,7 +50,7 @@ public class AudioManager : MonoBehaviour {
             return;
         }
         AudioBg.clip = DicAudioClip["BgMusic"];
-        AudioBg.Stop();
+        AudioBg.Play();
     }
     public  static void PlayWaterSplash(string name)
     {
@@ -61,7 +61,7 @@ public class AudioManager : MonoBehaviour {
         if (DicAudioClip.ContainsKey(name))
         {
             AudioWaterSplashEffect.clip = DicAudioClip[name];
-            AudioWaterSplashEffect.Stop();
+            AudioWaterSplashEffect.Play();
         }
     }
     public static void PlayCrystalEffect(string name)
@@ -73,7 +73,7 @@ public class AudioManager : MonoBehaviour {
         if (DicAudioClip.ContainsKey(name))
         {
             AudioAppleEffect.clip = DicAudioClip[name];
-            AudioAppleEffect.Stop();
+            AudioAppleEffect.Play();
         }
     }
     public static void PlayAudioEffect(string name)
@@ -85,7 +85,7 @@ public class AudioManager : MonoBehaviour {
         if (DicAudioClip.ContainsKey(name))
         {
             AudioEffect.clip = DicAudioClip[name];
-            AudioEffect.Stop();
+            AudioEffect.Play();
         }
 
     }
@@ -99,7 +99,7 @@ public class AudioManager : MonoBehaviour {
         }
         else
         {
-            AudioBg.Pause();
+            AudioBg.Play();
         }
         IsAudioBgOpen = !IsAudioBgOpen;
     }

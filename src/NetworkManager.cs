@@ -9,8 +9,8 @@ using UnityEngine;
 public class NetworkManager : MonoBehaviour
 {
     public static NetworkManager instance;
-    private string rankUrl = "http://203.0.113.10/game/gate/pets/gate.php";
-    private string checkOrderURL = "http://203.0.113.10/game/anysdk/api/payment/check_order";
+    public string rankUrl = "http://203.0.113.10/game/gate/pets/gate.php";
+    public string checkOrderURL = "http://203.0.113.10/game/anysdk/api/payment/check_order";
     private ArrayList rankingList = new ArrayList();
     string order_id;
 

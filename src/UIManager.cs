@@ -539,11 +539,11 @@ public class UIManager : MonoBehaviour
     {
         AudioManager.PlayAudioEffect("Button");
         RoleProp role = RoleManager.Instance.getRole(GlobalManager.GloSelectedRoleId);
-        if (UserData.Instance.AppleCount < 50)
+        if (UserData.Instance.AppleCount < role.Price)
         {
             this.GouMaiApple();
         }
-        else if (UserData.Instance.AppleCount >= 50)
+        else if (UserData.Instance.AppleCount >= role.Price)
         {
             UserData.Instance.AppleCount -= (int)role.Price;
             appleNum.text = UserData.Instance.AppleCount.ToString();

@@ -61,15 +61,16 @@ public sealed class Game : IDisposable
         host.Boot(data, server);
     }
 
-    // Runs the commands; gives what was printed meanwhile, then the screen.
+    // Runs the commands; gives what was printed since the last call, then the screen.
     public string Do(params string[] commands)
     {
-        output.GetStringBuilder().Clear();
         foreach (string command in commands)
         {
             host.Step(command);
         }
-        return output + host.Screen();
+        string printed = output + host.Screen();
+        output.GetStringBuilder().Clear();
+        return printed;
     }
 
     public void Dispose()

@@ -128,7 +128,7 @@ public class AnySDKCallBack : MonoBehaviour
                  Debug.Log("5555");
                 break;
             case 8://logout fail
-                msg1 = "kLogoutSuccess";
+                msg1 = "kLogoutFail";
                 msg2 = info;
                 break;
             case 9://pay success
@@ -182,22 +182,18 @@ public class AnySDKCallBack : MonoBehaviour
             case 1:
                 msg1 = info;
                 msg2 = "Pay Fail";
-                OnPurchseFail(info);
                 break;
             case 2:                
                 msg1 = info;
                 msg2 = "Pay Cancel";               
-                OnPurchseFail(info);
                 break;
             case 3:
                 msg1 = info;
                 msg2 = "kPayNetworkError";
-                OnPurchseFail(info);
                 break;
             case 4:
                 msg1 = info;
                 msg2 = "kPayProductionInforIncomplete";
-                OnPurchseFail(info);
                 break;
             case 7:
                 {
@@ -206,7 +202,6 @@ public class AnySDKCallBack : MonoBehaviour
                     OnPurchseFailAnalytics(strOrderId, info);
                     AnySDKIAP.getInstance().resetPayState();
                     bSucc = true;
-                    OnPurchseFailAnalytics(strOrderId, info);
                     Purchase(currentShopItem);
 
                 }

@@ -127,7 +127,7 @@ public class JumpController : MonoBehaviour {
         AppleiPoint.transform.localPosition = new Vector3(555, applePosition, 0);
         GameObject apple = Instantiate(Apple);
         apple.transform.parent = AppleiPoint.transform;
-        apple.transform.localPosition = AppleiPoint.transform.localPosition;
+        apple.transform.localPosition = Vector3.zero;
         float ran1 = Random.Range(200, 400);
         apple.transform.localScale = new Vector3(1, 1, 1);
         AppleiPoint.transform.GetChild(0).transform.parent = zhuZi.transform;

@@ -72,7 +72,7 @@ public class ShopTests
         screen = game.Do("click GouMaiApple288");
         Assert.Contains("GouMaiChengGongDiBan { \"Purchase failed\" }", screen);
         Assert.Contains("appleNum: \"0\"", screen);
-        Assert.True(Sent("OnEvent", "苹果购买失败"));
+        Assert.Single(TalkingDataGA.sent, c => (string)c[0] == "OnEvent" && (string)c[1] == "苹果购买失败");
 
         AnySDKIAP.getInstance().setPaidForTest(true);
         foreach ((string pack, int total) in new[] { ("168", 168), ("288", 456), ("428", 884) })

@@ -26,10 +26,10 @@ public class RoleShowTrigger : MonoBehaviour {
 			// RoleAppleGouMai, and a locked role 4 or 5 shows RoleGouMai.
 			if(Singleton<UserData>.Instance.CheckUnlockedRoleId(0))
 			{
-				SetFalse3();
+				ShowRoleStartGame();
 			}else
 			{
-				SetFalse();
+				ShowRoleAppleGouMai();
 			}
 			// Role 0 leaves the RoleAppleGouMai label text as the previous selection set it.
 			uiManager.RoleName.text = Singleton<LanguageManager>.Instance.getValue("0");
@@ -39,10 +39,10 @@ public class RoleShowTrigger : MonoBehaviour {
 
 			if(Singleton<UserData>.Instance.CheckUnlockedRoleId(1))
 			{
-				SetFalse3();
+				ShowRoleStartGame();
 			}else
 			{
-				SetFalse();
+				ShowRoleAppleGouMai();
 			}
 			// The leading spaces pad "50" to the width of "100" and "200".
 			uiManager.RoleAppleGouMai.transform.GetChild(0).GetComponent<UILabel>().text = "  50";
@@ -52,10 +52,10 @@ public class RoleShowTrigger : MonoBehaviour {
 		} else if (col.gameObject.tag == "3") {
 			if(Singleton<UserData>.Instance.CheckUnlockedRoleId(2))
 			{
-				SetFalse3();
+				ShowRoleStartGame();
 			}else
 			{
-				SetFalse();
+				ShowRoleAppleGouMai();
 			}
 			uiManager.RoleAppleGouMai.transform.GetChild(0).GetComponent<UILabel>().text = "100";
 			uiManager.RoleName.text = Singleton<LanguageManager>.Instance.getValue("2");
@@ -66,10 +66,10 @@ public class RoleShowTrigger : MonoBehaviour {
 		} else if (col.gameObject.tag == "4") {
 			if(Singleton<UserData>.Instance.CheckUnlockedRoleId(3))
 			{
-				SetFalse3();
+				ShowRoleStartGame();
 			}else
 			{
-				SetFalse();
+				ShowRoleAppleGouMai();
 			}
 			uiManager.RoleAppleGouMai.transform.GetChild(0).GetComponent<UILabel>().text = "200";
 			uiManager.RoleName.text = Singleton<LanguageManager>.Instance.getValue("3");
@@ -80,10 +80,10 @@ public class RoleShowTrigger : MonoBehaviour {
 			
 			if(Singleton<UserData>.Instance.CheckUnlockedRoleId(4))
 			{
-				SetFalse3();
+				ShowRoleStartGame();
 			}else
 			{
-				SetFalse2();
+				ShowRoleGouMai();
 			}
 			uiManager.RoleName.text = Singleton<LanguageManager>.Instance.getValue("4");
 			uiManager.RoleJieShao.text = Singleton<LanguageManager>.Instance.getValue("4_JieShao");
@@ -107,10 +107,10 @@ public class RoleShowTrigger : MonoBehaviour {
 
 			if(Singleton<UserData>.Instance.CheckUnlockedRoleId(5))
 			{
-				SetFalse3();
+				ShowRoleStartGame();
 			}else
 			{
-				SetFalse2();
+				ShowRoleGouMai();
 			}
 			uiManager.RoleName.text = Singleton<LanguageManager>.Instance.getValue("5");
 			uiManager.RoleJieShao.text = Singleton<LanguageManager>.Instance.getValue("5_JieShao");
@@ -131,23 +131,23 @@ public class RoleShowTrigger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The three buttons are mutually exclusive, and each SetFalse helper activates exactly one of
+	/// The three buttons are mutually exclusive, and each Show helper activates exactly one of
 	/// them.
 	/// </summary>
-	void SetFalse()
+	void ShowRoleAppleGouMai()
 	{
 		uiManager.RoleAppleGouMai.gameObject.SetActive (true);
 		uiManager.RoleGouMai.gameObject.SetActive (false);
 		uiManager.roleStartGame.gameObject.SetActive (false);
 	}
 
-	void SetFalse2()
+	void ShowRoleGouMai()
 	{
 		uiManager.RoleGouMai.gameObject.SetActive (true);
 		uiManager.RoleAppleGouMai.gameObject.SetActive (false);
 		uiManager.roleStartGame.gameObject.SetActive (false);
 	}
-	void SetFalse3()
+	void ShowRoleStartGame()
 	{
 		uiManager.roleStartGame.gameObject.SetActive (true);
 		uiManager.RoleAppleGouMai.gameObject.SetActive (false);

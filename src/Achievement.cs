@@ -18,13 +18,13 @@ public class Achievement
     }
 
     //苹果数量达到的成就
-    public void UnlockRankBasedAchievements_(int appleCount)
+    public void UnlockAppleBasedAchievements(int appleCount)
     {
-        for (int i = 0; i < GameIds.Achievements.mAcm_.Length; i++)
+        for (int i = 0; i < GameIds.Achievements.mAppleAcm.Length; i++)
         {
-            if (appleCount >= GameIds.Achievements.mAcmRequired_[i])
+            if (appleCount >= GameIds.Achievements.mAppleAcmRequired[i])
             {
-                GoolglePlaySDK.Instance().UnlockAchievement(GameIds.Achievements.mAcm_[i]);
+                GoolglePlaySDK.Instance().UnlockAchievement(GameIds.Achievements.mAppleAcm[i]);
             }
         }
     }
@@ -32,6 +32,6 @@ public class Achievement
     //展示成就
     public void ShowAchievementsUI()
     {
-        GoolglePlaySDK.Instance().ShowShowAchievementsUI();
+        GoolglePlaySDK.Instance().ShowAchievementsUI();
     }
 }

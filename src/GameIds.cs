@@ -12,7 +12,7 @@ public static class GameIds
             "CgkIj-6bn8YJEAIQBw",//40
             "CgkIj-6bn8YJEAIQCA"//50
         };
-        public static readonly string[] mAcm_ = {
+        public static readonly string[] mAppleAcm = {
             "CgkIj-6bn8YJEAIQCQ",//50
             "CgkIj-6bn8YJEAIQCg",//100
             "CgkIj-6bn8YJEAIQCw",//200
@@ -23,7 +23,7 @@ public static class GameIds
         public static readonly int[] mAcmRequired = {
             5,10,20,30,40,50
         };
-        public static readonly int[] mAcmRequired_ =  {
+        public static readonly int[] mAppleAcmRequired =  {
             50,100,200,300,500,800
         };
         

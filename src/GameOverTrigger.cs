@@ -23,7 +23,7 @@ public class GameOverTrigger : MonoBehaviour {
             AudioManager.PlayWaterSplash("WaterSplash");
             iTween.Pause(zhuZi, true);
             ACH.UnlockRankBasedAchievements(Singleton<UserData>.Instance.BestScore);
-            ACH.UnlockRankBasedAchievements_(Singleton<UserData>.Instance.AppleCount);
+            ACH.UnlockAppleBasedAchievements(Singleton<UserData>.Instance.AppleCount);
             uiManager.GameOver();
             GlobalManager.GlobalCurrentGameState = PlayerState.GameOver;
         }

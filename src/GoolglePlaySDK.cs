@@ -71,7 +71,7 @@ public class GoolglePlaySDK{
     }
 
     //自定义UI展示成就
-    public void ShowShowAchievementsUI()
+    public void ShowAchievementsUI()
     {
         Social.ShowAchievementsUI();
     }

@@ -69,7 +69,7 @@ public class JumpController : MonoBehaviour {
 	void Update ()
     {
         ACH.UnlockRankBasedAchievements(Singleton<UserData>.Instance.BestScore);
-        ACH.UnlockRankBasedAchievements_(Singleton<UserData>.Instance.AppleCount);
+        ACH.UnlockAppleBasedAchievements(Singleton<UserData>.Instance.AppleCount);
         float x = zhuZi.transform.position.x;
         //背景移动
         background.material.mainTextureOffset = new Vector2(-x * backGroundScorellSpeed, 0);

@@ -203,7 +203,7 @@ public class UIManager : MonoBehaviour
     void Update()
     {
         ACH.UnlockRankBasedAchievements(UserData.Instance.BestScore);
-        ACH.UnlockRankBasedAchievements_(UserData.Instance.AppleCount);
+        ACH.UnlockAppleBasedAchievements(UserData.Instance.AppleCount);
     }
 
     //主界面方法开始

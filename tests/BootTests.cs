@@ -61,12 +61,12 @@ public class BootTests
         {
             Achievement achievement = new Achievement();
             achievement.UnlockRankBasedAchievements(4);
-            achievement.UnlockRankBasedAchievements_(49);
+            achievement.UnlockAppleBasedAchievements(49);
             Assert.Empty(PlayGamesPlatform.Instance.unlocked);
             achievement.UnlockRankBasedAchievements(20);
-            achievement.UnlockRankBasedAchievements_(100);
+            achievement.UnlockAppleBasedAchievements(100);
             string[] ids = GameIds.Achievements.mAcm;
-            string[] appleIds = GameIds.Achievements.mAcm_;
+            string[] appleIds = GameIds.Achievements.mAppleAcm;
             Assert.Equal(new[] { ids[0], ids[1], ids[2], appleIds[0], appleIds[1] }, PlayGamesPlatform.Instance.unlocked);
         }
     }

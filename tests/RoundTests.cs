@@ -92,7 +92,7 @@ public class RoundTests
         UserData.Instance.BestScore = 5;
         UserData.Instance.AppleCount = 50;
         string screen = game.Do("frames 1", "click Achievement");
-        string[] unlocked = { GameIds.Achievements.mAcm[0], GameIds.Achievements.mAcm_[0] };
+        string[] unlocked = { GameIds.Achievements.mAcm[0], GameIds.Achievements.mAppleAcm[0] };
         Assert.Equal(unlocked, PlayGamesPlatform.Instance.unlocked);
         Assert.Contains("[Google Play] achievements: " + string.Join(", ", unlocked), screen);
     }

@@ -156,8 +156,8 @@ public class JumpController : MonoBehaviour {
         zhuZiPoint.transform.GetChild(0).transform.parent = zhuZi.transform;
     }
 
-    private void jump(int waitTimeUp)
+    private void jump(int jumpPower)
     {
-        Player.transform.GetChild(0).GetComponent<Rigidbody2D>().AddForce(Vector3.up * waitTimeUp);
+        Player.transform.GetChild(0).GetComponent<Rigidbody2D>().AddForce(Vector3.up * jumpPower);
     }
 }

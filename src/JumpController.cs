@@ -128,7 +128,6 @@ public class JumpController : MonoBehaviour {
         GameObject apple = Instantiate(Apple);
         apple.transform.parent = AppleiPoint.transform;
         apple.transform.localPosition = Vector3.zero;
-        float ran1 = Random.Range(200, 400);
         apple.transform.localScale = new Vector3(1, 1, 1);
         AppleiPoint.transform.GetChild(0).transform.parent = zhuZi.transform;
     }

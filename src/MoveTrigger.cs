@@ -50,8 +50,7 @@ public class MoveTrigger : MonoBehaviour
         if (Mathf.Abs(xiaozhuzi - xzhubody) <= r/ 1.1f)
         {
             col.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeRotation;
-            int scoreNumber = 1;
-            addScore(scoreNumber);
+            addScore(1);
         }
     }
     public void addScore(int scoreNumber)

@@ -126,7 +126,6 @@ public class RoleShowTrigger : MonoBehaviour {
 			}
 			uiManager.RoleGouMai.transform.GetChild(0).GetComponent<UILabel>().trueTypeFont = Singleton<LanguageManager>.Instance.getFont();
 			uiManager.RoleGouMai.transform.GetChild(0).GetComponent<UILabel>().text = " "+mony+" "+role.Price+" " ;
-			uiManager.RoleGouMai.transform.GetChild(0).GetComponent<UILabel>().text = " "+mony+" "+role.Price+" " ;
 		}
 	}
 

@@ -251,7 +251,7 @@ public class UIManager : MonoBehaviour
             {
                 UserInfo one = (UserInfo)rankingList[i];
                 Label_mingCiNiCheng.transform.GetChild(i - 1).GetComponent<UILabel>().text = one.NickName;
-                Label_mingCiFenShu.transform.GetChild(i - 1).GetComponent<UILabel>().text = (one.BestScore).ToString();
+                Label_mingCiFenShu.transform.GetChild(i - 1).GetComponent<UILabel>().text = one.BestScore.ToString();
             }
         }
     }
@@ -622,7 +622,6 @@ public class UIManager : MonoBehaviour
     //游戏结束
     public void GameOver()
     {
-        int score_ = UnityEngine.Random.Range(0, 100);
         score.fillAmount = 1;
         Bu_achievement.gameObject.SetActive(true);
         Bu_zhuJieMian.gameObject.SetActive(true);

@@ -202,8 +202,6 @@ public class UserData : Singleton<UserData>
     /// </summary>
     public void Parse(JsonData jd)
     {
-        string tempStr = JsonMapper.ToJson(jd);
-
         if (jd.Keys.Contains("CurrentRoleId"))
             currentRoleId = (int)jd["CurrentRoleId"];
 
@@ -260,7 +258,6 @@ public class UserData : Singleton<UserData>
     void Save()
     {
         StringBuilder stringBuilder = new StringBuilder();
-        JsonData jd = new JsonData();
         JsonWriter jw = new JsonWriter(stringBuilder);
 
         jw.WriteObjectStart();

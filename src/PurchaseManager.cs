@@ -19,7 +19,7 @@ public class PurchaseManager : Singleton<PurchaseManager>
             ShopItemProp shopItem = (ShopItemProp)allPurchaseList[i];
             if(shopItem.Id==id&&shopItem.ItemType==itemType)
             {
-                return (ShopItemProp)allPurchaseList[i];
+                return shopItem;
             }
         }
         return null;
@@ -29,7 +29,7 @@ public class PurchaseManager : Singleton<PurchaseManager>
         foreach(RoleProp roleProp in Singleton<RoleManager>.Instance.RoleList)
         {
             ShopItemProp purchaseRole = new ShopItemProp();
-            purchaseRole.Id = (int)roleProp.Id;
+            purchaseRole.Id = roleProp.Id;
             purchaseRole.ItemName = roleProp.Name;
             purchaseRole.ItemPrice = roleProp.Price;
             purchaseRole.PriceType = roleProp.PriceType;
